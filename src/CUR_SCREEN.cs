@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Array = System.Array;
+
+/// <summary>
+/// The menu screens a player can move between.
+/// </summary>
+[Serializable]
+public enum CUR_SCREEN
+{
+	MAIN_MENU,
+	SETTINGS,
+	MODE_SELECET,
+	ENTER_NAME,
+	ABOUT,
+	STATS,
+	HIGHSCORES,
+}
