@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// The kinds of game: players taking turns, or one player against the computer.
+/// </summary>
+[Serializable]
+public enum GAME_MODES
+{
+	NORMAL,
+	VS_CPU,
+}
