@@ -4,15 +4,37 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Reads what the stand-in's last frame drew, as a player sees the screen.</summary>
+/// <summary>Plays as the host does, and reads what the stand-in's last frame drew, as a player sees the screen.</summary>
 static class Play
 {
 	public static bool Shows(string text) { return Device.Drawn.Any(d => d.text == text); }
 	public static string[] Texts() { return Device.Drawn.Select(d => d.text).ToArray(); }
-	/// <summary>Taps the middle of what shows the text.</summary>
+	/// <summary>Taps the middle of the button that shows the text.</summary>
 	public static void Tap(string text)
 	{
 		Rect r = Device.Drawn.Last(d => d.text == text && d.kind == "button").rect;
 		Device.Tap(r.x + r.width / 2, r.y + r.height / 2);
+		Device.Wait(0.1f);
 	}
+
+	/// <summary>From a fresh start through the menu buttons given to the lane, with the help closed.</summary>
+	public static void ToLane(params string[] buttons)
+	{
+		Device.Start(null);
+		Device.Wait(1);
+		foreach (string button in buttons.Concat(new[] { "Start Game" })) Tap(button);
+		Device.Wait(0.5f);
+		Device.Tap(320, 500);
+	}
+
+	static float BallZ { get { return GameObject.Find("ball").transform.position.z; } }
+	/// <summary>Swipes, then lets the game run until the roll is scored and the ball is back.</summary>
+	public static void Roll(float x1, float y1, float x2, float y2)
+	{
+		Device.Swipe(x1, y1, x2, y2, 0.2f);
+		for (int i = 0; i < 1200 && BallZ < 1; i++) Device.Frame();
+		for (int i = 0; i < 1200 && BallZ > 0.5f; i++) Device.Frame();
+		Device.Frame();
+	}
+	public static int PinsStanding() { return Enumerable.Range(0, 10).Count(i => GameObject.Find("pin" + i) != null); }
 }
