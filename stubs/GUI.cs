@@ -35,12 +35,11 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		/// <summary>One thing drawn: what it is, its text or texture name, its rect in screen pixels.</summary>
+		/// <summary>One thing drawn: what it is, its text, its texture's name, its rect in screen pixels.</summary>
 		public class Drawn
 		{
-			public string kind, text;
+			public string kind, text, image;
 			public Rect rect;
-			public override string ToString() { return kind + " \"" + text + "\" " + rect; }
 		}
 		internal static List<Drawn> drawn = new List<Drawn>();
 		static readonly Stack<Vector2> groups = new Stack<Vector2>();
@@ -57,7 +56,7 @@ namespace UnityEngine
 			color = Color.white;
 		}
 
-		static Rect Record(string kind, Rect r, string text)
+		static void Record(string kind, Rect r, string text, Texture image = null)
 		{
 			float x0 = float.MaxValue, y0 = float.MaxValue, x1 = float.MinValue, y1 = float.MinValue;
 			for (int i = 0; i < 4; i++)
@@ -65,19 +64,17 @@ namespace UnityEngine
 				Vector3 p = matrix.MultiplyPoint(new Vector3(offset.x + r.x + (i % 2) * r.width, offset.y + r.y + (i / 2) * r.height, 0));
 				x0 = Math.Min(x0, p.x); y0 = Math.Min(y0, p.y); x1 = Math.Max(x1, p.x); y1 = Math.Max(y1, p.y);
 			}
-			Rect screen = new Rect(x0, y0, x1 - x0, y1 - y0);
-			drawn.Add(new Drawn { kind = kind, text = text, rect = screen });
-			return screen;
+			drawn.Add(new Drawn { kind = kind, text = text, image = image == null ? null : image.name, rect = new Rect(x0, y0, x1 - x0, y1 - y0) });
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style) { Record("label", position, text); }
 		public static void Box(Rect position, string text, GUIStyle style) { Record("box", position, text); }
-		public static void DrawTexture(Rect position, Texture image) { Record("texture", position, image == null ? null : image.name); }
+		public static void DrawTexture(Rect position, Texture image) { Record("texture", position, null, image); }
 		public static bool Button(Rect position, string text) { return Button(position, text, null); }
 		/// <summary>True on the frame the mouse is released inside the button after it went down inside it.</summary>
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			Record("button", position, style != null && style.normal.background != null && text == string.Empty ? style.normal.background.name : text);
+			Record("button", position, text, style == null ? null : style.normal.background);
 			if (!Input.GetMouseButtonUp(0)) return false;
 			Vector2 up = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 			return Inside(position, Device.pressAt) && Inside(position, up);

@@ -66,6 +66,7 @@ namespace UnityEngine
 			{
 				if (Root(go).keepOnLoad) continue;
 				GameObject.all.Remove(go);
+				go.SetActive(false);
 				MonoBehaviour.Forget(go);
 			}
 			int first = GameObject.all.Count;

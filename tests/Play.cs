@@ -7,12 +7,13 @@ using Xunit;
 /// <summary>Plays as the host does, and reads what the stand-in's last frame drew, as a player sees the screen.</summary>
 static class Play
 {
-	public static bool Shows(string text) { return Device.Drawn.Any(d => d.text == text); }
-	public static string[] Texts() { return Device.Drawn.Select(d => d.text).ToArray(); }
-	/// <summary>Taps the middle of the button that shows the text.</summary>
+	/// <summary>Whether the last frame drew this text, or a texture of this name.</summary>
+	public static bool Shows(string text) { return Device.Drawn.Any(d => d.text == text || d.image == text); }
+	public static string[] Texts() { return Device.Drawn.Select(d => d.text ?? d.image).ToArray(); }
+	/// <summary>Taps the middle of the button that shows the text, or the texture of this name.</summary>
 	public static void Tap(string text)
 	{
-		Rect r = Device.Drawn.Last(d => d.text == text && d.kind == "button").rect;
+		Rect r = Device.Drawn.Last(d => d.kind == "button" && (d.text == text || d.text == "" && d.image == text)).rect;
 		Device.Tap(r.x + r.width / 2, r.y + r.height / 2);
 		Device.Wait(0.1f);
 	}
