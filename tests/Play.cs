@@ -37,6 +37,7 @@ static class Play
 		foreach (string button in buttons.Concat(new[] { "Start Game" })) Tap(button);
 		Device.Wait(0.5f);
 		Device.Tap(320, 500);
+		Device.Wait(0.1f);
 	}
 
 	public static GameObject Ball { get { return GameObject.Find("ball"); } }

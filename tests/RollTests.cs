@@ -78,5 +78,7 @@ public class RollTests
 		Assert.Equal(10, Play.PinsStanding());
 		Assert.Equal("0", Play.Boxes()[0]);
 		Assert.Equal("gutterball", Play.Term());
+		Device.Wait(3);
+		Assert.Null(Play.Term());
 	}
 }
