@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeScale = 1;
 		public static int frameCount { get; internal set; }
 	}
@@ -95,19 +94,21 @@ namespace UnityEngine
 		internal static Vector2 pressAt;
 
 		public static bool Quitted { get { return quit; } }
-		public static void Happened(string what) { happened.Add(what); }
+		internal static void Happened(string what) { happened.Add(what); }
 
 		/// <summary>Starts afresh at level "startup" with the PlayerPrefs file given (none keeps them in memory).</summary>
 		public static void Start(string prefsFile)
 		{
+			foreach (GameObject go in GameObject.all) go.SetActive(false);
 			GameObject.all.Clear();
 			MonoBehaviour.Forget(null);
+			Application.nextLevel = null;
 			happened.Clear();
 			PlayerPrefs.Open(prefsFile);
 			Screen.width = 640;
 			Screen.height = 1100;
 			Time.timeScale = 1;
-			Time.time = Time.realtimeSinceStartup = fixedTime = 0;
+			Time.time = fixedTime = 0;
 			Input.pressed = Input.wasPressed = Input.escapeUp = quit = false;
 			TouchScreenKeyboard.opened = null;
 			Application.LoadNow("startup");
@@ -128,7 +129,6 @@ namespace UnityEngine
 		{
 			string due = Application.nextLevel;
 			Time.frameCount++;
-			Time.realtimeSinceStartup += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
