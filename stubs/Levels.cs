@@ -82,7 +82,7 @@ static class Levels
 		GameObject fall = Make("fallTrigger", new Vector3(0, BallRadius, HeadPinZ + 1.5f * RowGap));
 		Box(fall, new Vector3(4 * PinGap + 2, 4, 3 * RowGap + 2), true);
 		Script(fall, "fallTrigger");
-		Box(Make("endTrigger", new Vector3(0, BallRadius, HeadPinZ + 3 * RowGap + 8)), new Vector3(400, 20, 2), true);
+		Box(Make("endTrigger", new Vector3(0, BallRadius, HeadPinZ + 3 * RowGap + 8)), new Vector3(2000, 20, 2), true);
 
 		GameObject ball = Make("ball", new Vector3(0, BallRadius, 0));
 		Body<SphereCollider>(ball, 10).radius = BallRadius;
