@@ -85,6 +85,7 @@ static class Levels
 		Box(Make("endTrigger", new Vector3(0, BallRadius, HeadPinZ + 3 * RowGap + 8)), new Vector3(2000, 20, 2), true);
 
 		GameObject ball = Make("ball", new Vector3(0, BallRadius, 0));
+		// Ten times a pin's mass, so the ball rolls on through the pins to the end trigger.
 		Body<SphereCollider>(ball, 10).radius = BallRadius;
 		ball.AddComponent<AudioSource>();
 		Make("ballMesh", ball.transform.position, ball).AddComponent<Renderer>();
