@@ -34,7 +34,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; Device.Happened("sound " + (clip == null ? "" : clip.name)); }
+		public void Play() { isPlaying = true; PlayOneShot(clip); }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { Device.Happened("sound " + (clip == null ? "" : clip.name)); }
 	}

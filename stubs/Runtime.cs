@@ -120,7 +120,7 @@ namespace UnityEngine
 		}
 		static void Send(string message, params object[] args)
 		{
-			foreach (MonoBehaviour script in Scripts(GameObject.all.ToList()))
+			foreach (MonoBehaviour script in Scripts(GameObject.all))
 				if (script.gameObject.activeInHierarchy) script.SendMessage(message, args);
 		}
 
@@ -132,7 +132,7 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			foreach (MonoBehaviour script in Scripts(GameObject.all.ToList()))
+			foreach (MonoBehaviour script in Scripts(GameObject.all))
 				if (!script.started) { script.started = true; script.SendMessage("Start"); }
 			while (fixedTime + FixedStep <= Time.time)
 			{
