@@ -1406,13 +1406,13 @@ public class ballScript : MonoBehaviour
 		}
 		else
 		{
-			// Gutterball shows when nothing fell in the frame, or when the frame's count equals
-			// the previous recorded roll.
+			// Gutterball shows when nothing fell in the frame, or when a second shot adds nothing
+			// to the first.
 			if(totalFallenPins == 0)
 			{
 				showTerm		= true;termToShow		= 4;bounce(1);
 			}
-			else if(throwNumber[currentTurn] >0 && (totalFallenPins-eachShotScoreArray[currentTurn][throwNumber[currentTurn]-1] == 0))
+			else if(curShot == 1 && (totalFallenPins-eachShotScoreArray[currentTurn][throwNumber[currentTurn]-1] == 0))
 			{
 				showTerm		= true;termToShow		= 4;bounce(1);
 			}
