@@ -523,8 +523,9 @@ public class ballScript : MonoBehaviour
 									if(hit.collider.name == "ball")	showBallSelection();
 								}
 							}
+							// A touch that opened ball selection starts no swipe.
 							prevX					= Input.mousePosition.x;
-							tapStarted				= true;
+							tapStarted				= !ballSelectionActive;
 							tapStartPos				= Input.mousePosition;
 							tapStartTime			= Time.timeSinceLevelLoad;
 						}

@@ -95,5 +95,10 @@ public class PauseTests
 		Assert.Equal(new Vector2(0.5f, 0), GameObject.Find("ball/ballMesh").renderer.material.mainTextureOffset);
 		Play.Tap("OK");
 		Assert.True(Play.Shows("pauseBtn"));
+		// The double tap that opened the selection leaves no swipe behind, so a tap high up throws nothing.
+		Device.Tap(570, 450);
+		Device.Wait(0.5f);
+		Assert.Equal(Vector3.zero, Play.Ball.rigidbody.velocity);
+		Assert.Equal(0, PlayerPrefs.GetInt("totalThrowsVal"));
 	}
 }
