@@ -52,7 +52,7 @@ public class ballScript : MonoBehaviour
 	/// <summary>
 	/// Half-width of the lane in world units: aiming clamps the ball's x to between -4.5 and 4.5.
 	/// </summary>
-	private float					batOffsetLimit;
+	private float					ballOffsetLimit;
 	private Vector3					ballStartPos;
 	/// <summary>
 	/// Starting pin positions, captured once like pinsDisplayPosArray; resetPins puts every pin
@@ -294,7 +294,7 @@ public class ballScript : MonoBehaviour
 		mul							= mainMenu.mul;
 		nativeWidth					= mainMenu.SCREEN_WIDTH;
 		nativeHeight				= mainMenu.SCREEN_HEIGHT;
-		batOffsetLimit				= 4.5f;
+		ballOffsetLimit				= 4.5f;
 		fallenArray					= new int[10];
 		camTargetPosLimitX			= 2;
 		camTargetPosLimitZ			= 85;
@@ -559,13 +559,13 @@ public class ballScript : MonoBehaviour
 							// divided by mul; the mesh rolls only inside the lane limits so it
 							// does not spin against the clamp below.
 							thisTransform.position = new Vector3(thisTransform.position.x+(curX-prevX)*1.3f/mul*Time.deltaTime,thisTransform.position.y,thisTransform.position.z);
-							if(thisTransform.position.x < batOffsetLimit && thisTransform.position.x > -batOffsetLimit)	innerMesh.transform.Rotate(0,0,-(curX-prevX)*56/mul *Time.deltaTime);
+							if(thisTransform.position.x < ballOffsetLimit && thisTransform.position.x > -ballOffsetLimit)	innerMesh.transform.Rotate(0,0,-(curX-prevX)*56/mul *Time.deltaTime);
 							prevX					= curX;
 						}
 						if(!shotStarted)
 						{
-							if(thisTransform.position.x > batOffsetLimit)	thisTransform.position = new Vector3(batOffsetLimit,thisTransform.position.y,thisTransform.position.z);
-							else if(thisTransform.position.x < -batOffsetLimit)	thisTransform.position = new Vector3(-batOffsetLimit,thisTransform.position.y,thisTransform.position.z);
+							if(thisTransform.position.x > ballOffsetLimit)	thisTransform.position = new Vector3(ballOffsetLimit,thisTransform.position.y,thisTransform.position.z);
+							else if(thisTransform.position.x < -ballOffsetLimit)	thisTransform.position = new Vector3(-ballOffsetLimit,thisTransform.position.y,thisTransform.position.z);
 						}
 					}
 					// A swipe that has risen more than TAP_RECT_HEIGHT since it began throws at
@@ -838,8 +838,8 @@ public class ballScript : MonoBehaviour
 	/// </summary>
 	public	virtual void saveHighScore(string name,int score)
 	{
-		int		newScore,tsc;
-		string	newName,tst;
+		int		newScore,prevScore;
+		string	newName,prevName;
 
 		newScore	=	score;
 		newName		=	name;
@@ -849,13 +849,13 @@ public class ballScript : MonoBehaviour
 			{
 				if(PlayerPrefs.GetInt("highscoresVal"+a) <= newScore)
 				{
-					tsc			= PlayerPrefs.GetInt("highscoresVal"+a);
-					tst			= PlayerPrefs.GetString("highscoresName"+a);
+					prevScore	= PlayerPrefs.GetInt("highscoresVal"+a);
+					prevName	= PlayerPrefs.GetString("highscoresName"+a);
 					PlayerPrefs.SetInt("highscoresVal"+a,newScore);
 					PlayerPrefs.SetString("highscoresName"+a,newName);
 					
-					newScore	= tsc;
-					newName		= tst;
+					newScore	= prevScore;
+					newName		= prevName;
 				}
 			}
 			else
