@@ -792,8 +792,7 @@ public class ballScript : MonoBehaviour
 			{
 				mainMenu.musicVol++;
 				if(mainMenu.musicVol > 4)	mainMenu.musicVol = 0;
-				float	tempMusicVol	= mainMenu.musicVol;
-				musicObj.audio.volume	= tempMusicVol/4;
+				musicObj.audio.volume	= mainMenu.musicVol/4f;
 				PlayerPrefs.SetInt("musicVol",mainMenu.musicVol);
 				if(mainMenu.musicVol > 0)	{if(!musicObj.audio.isPlaying)	musicObj.audio.Play();}
 			}
@@ -898,7 +897,6 @@ public class ballScript : MonoBehaviour
 		
 		GUI.BeginGroup(new Rect((mainMenu.SCREEN_WIDTH-304*mul)>>1,scorecardPosY,304*mul,152*mul));GUI.DrawTexture(new Rect(0,0,304*mul,152*mul),scorecardBG);
 		
-		string	throwNumForStringTemp;
 		int		sidePadding			= 5*mul;
 		// Boxes 0..9 go on the top row and 10..20 on the bottom. Each box is 20 units wide, 19
 		// more is added before the first box of each frame up to box 17, and the padding restarts
@@ -910,8 +908,7 @@ public class ballScript : MonoBehaviour
 				if(a == 10)	sidePadding = 5*mul;
 				if(a < 18 && (a+1)%2 == 1) sidePadding += 19*mul;
 				
-				throwNumForStringTemp 	= eachShotScoreString[currentTurn][a].ToString();
-				GUI.Label(new Rect(sidePadding,26*mul+((a<=9)?0:71*mul),19*mul,22*mul),throwNumForStringTemp,mainMenu.centerText1);
+				GUI.Label(new Rect(sidePadding,26*mul+((a<=9)?0:71*mul),19*mul,22*mul),eachShotScoreString[currentTurn][a],mainMenu.centerText1);
 				
 				sidePadding				+= 20*mul;
 			}

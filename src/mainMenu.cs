@@ -204,10 +204,9 @@ public class mainMenu : MonoBehaviour
         // Must run before the music setup, which depends on musicVol loaded here.
         loadSavedData();
         musicObj = GameObject.Find("music") as GameObject;
-        float volume = (float)musicVol;
         // musicVol ranges from 0 to 4, so volume moves in quarter steps. For example, 3 gives
         // 0.75.
-        musicObj.audio.volume = volume / 4f;
+        musicObj.audio.volume = musicVol / 4f;
         if (musicVol > 0 && musicObj.audio.isPlaying == false)
             musicObj.audio.Play();
         // Runs before firstStartDone is written, so the very first launch never shows the rating
@@ -419,8 +418,7 @@ public class mainMenu : MonoBehaviour
             ++musicVol;
             if (musicVol > 4)
                 musicVol = 0;
-            float volume = (float)musicVol;
-            musicObj.audio.volume = volume / 4f;
+            musicObj.audio.volume = musicVol / 4f;
             PlayerPrefs.SetInt("musicVol", musicVol);
             // Starts playback only if it is not already running, which covers music that was off
             // at startup.

@@ -18,10 +18,9 @@ public class startup : MonoBehaviour
 	public virtual void Start()
 	{
 		Application.targetFrameRate = 60;
-		UnityEngine.Object @object = (UnityEngine.Object)GameObject.Find("music");
 		// Keeps the music object alive when the next scene loads, so playback continues across
 		// scenes.
-		UnityEngine.Object.DontDestroyOnLoad(@object);
+		UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("music"));
 		Application.LoadLevel("mainMenu");
 	}
 
