@@ -320,7 +320,7 @@ public class ballScript : MonoBehaviour
 	void Start()
 	{
 		// Ratio of real to native screen size, applied to every OnGUI call through guiMatrix.
-		Vector3 			scale 				= new Vector3(((float)Screen.width/(float)nativeWidth),((float)Screen.height/(float)nativeHeight), 1.0f);
+		Vector3 			scale 				= new Vector3(Screen.width/nativeWidth,Screen.height/nativeHeight, 1.0f);
         guiMatrix                       		= Matrix4x4.TRS(Vector3.zero,Quaternion.identity,scale);
 
 		// Restores normal time in case the previous scene was left while paused with timeScale at
@@ -507,11 +507,11 @@ public class ballScript : MonoBehaviour
 				{
 					// The rects are in native units with y from the top, so they are scaled to
 					// pixels and the touch y is flipped before testing.
-					Rect		r		= new Rect(pauseBtnRect.x*((float)Screen.width/(float)nativeWidth),pauseBtnRect.y*((float)Screen.height/(float)nativeHeight),pauseBtnRect.width*((float)Screen.width/(float)nativeWidth),pauseBtnRect.height*((float)Screen.height/(float)nativeHeight));
-					if(!r.Contains(new Vector2(Input.mousePosition.x,Mathf.Abs(Input.mousePosition.y-(mainMenu.SCREEN_HEIGHT*((float)Screen.height/(float)nativeHeight))))))
+					Rect		r		= new Rect(pauseBtnRect.x*(Screen.width/nativeWidth),pauseBtnRect.y*(Screen.height/nativeHeight),pauseBtnRect.width*(Screen.width/nativeWidth),pauseBtnRect.height*(Screen.height/nativeHeight));
+					if(!r.Contains(new Vector2(Input.mousePosition.x,Mathf.Abs(Input.mousePosition.y-(mainMenu.SCREEN_HEIGHT*(Screen.height/nativeHeight))))))
 					{
-						Rect	r2		= new Rect(tapStartRect.x*((float)Screen.width/(float)nativeWidth),tapStartRect.y*((float)Screen.height/(float)nativeHeight),tapStartRect.width*((float)Screen.width/(float)nativeWidth),tapStartRect.height*((float)Screen.height/(float)nativeHeight));
-						if(r2.Contains(new Vector2(Input.mousePosition.x,Mathf.Abs(Input.mousePosition.y-(mainMenu.SCREEN_HEIGHT*((float)Screen.height/(float)nativeHeight))))))
+						Rect	r2		= new Rect(tapStartRect.x*(Screen.width/nativeWidth),tapStartRect.y*(Screen.height/nativeHeight),tapStartRect.width*(Screen.width/nativeWidth),tapStartRect.height*(Screen.height/nativeHeight));
+						if(r2.Contains(new Vector2(Input.mousePosition.x,Mathf.Abs(Input.mousePosition.y-(mainMenu.SCREEN_HEIGHT*(Screen.height/nativeHeight))))))
 						{
 							// A second touch within 0.3 seconds of the previous one that hits the
 							// ball's collider opens ball selection.
@@ -715,7 +715,7 @@ public class ballScript : MonoBehaviour
 				
 				// RotateAroundPivot works on the already-scaled GUI matrix, so the pivot, the
 				// arrow's centre, is converted to screen pixels first.
-				GUIUtility.RotateAroundPivot (menuArrowRotation, new Vector2((mainMenu.SCREEN_WIDTH/2+100*mul+25*mul)*((float)Screen.width/(float)nativeWidth),(scorecardPosY+152*mul+25*mul)*((float)Screen.height/(float)nativeHeight)));
+				GUIUtility.RotateAroundPivot (menuArrowRotation, new Vector2((mainMenu.SCREEN_WIDTH/2+100*mul+25*mul)*(Screen.width/nativeWidth),(scorecardPosY+152*mul+25*mul)*(Screen.height/nativeHeight)));
 				if(GUI.Button(new Rect((mainMenu.SCREEN_WIDTH/2+100*mul),scorecardPosY+152*mul,50*mul,50*mul), string.Empty, scorecardArrowBtnStyle ))
 				{
 					if(!showScorecard)

@@ -127,7 +127,7 @@ public class mainMenu : MonoBehaviour
         gameNameTex = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "gameName"));
         // Sets the title's start position fully above the top edge, with a 30-pixel margin. The
         // title slides down from there to gameNameInPos.
-        gameNameOutPos = -((Texture)gameNameTex).height - 30;
+        gameNameOutPos = -gameNameTex.height - 30;
         gameNamePos = gameNameOutPos;
         // The statics below survive scene reloads, so they are loaded or built only once. The
         // per-instance button styles after them are reloaded on every Start.
@@ -203,7 +203,7 @@ public class mainMenu : MonoBehaviour
         twitterBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "twitterBtn"));
         // Must run before the music setup, which depends on musicVol loaded here.
         loadSavedData();
-        musicObj = GameObject.Find("music") as GameObject;
+        musicObj = GameObject.Find("music");
         // musicVol ranges from 0 to 4, so volume moves in quarter steps. For example, 3 gives
         // 0.75.
         musicObj.audio.volume = musicVol / 4f;
@@ -280,7 +280,7 @@ public class mainMenu : MonoBehaviour
         // Applies the scaling matrix before any drawing, so every rect in this class is in virtual
         // coordinates.
         GUI.matrix = guiMatrix;
-        GUI.DrawTexture(new Rect(0f, 0f, SCREEN_WIDTH, SCREEN_HEIGHT), (Texture)bgTex);
+        GUI.DrawTexture(new Rect(0f, 0f, SCREEN_WIDTH, SCREEN_HEIGHT), bgTex);
         // Holds the title back for 0.3 s after the scene loads before it starts moving.
         if (Time.timeSinceLevelLoad > 0.3f)
         {
@@ -289,14 +289,14 @@ public class mainMenu : MonoBehaviour
             // drawn while it sits off screen.
             if (gameNamePos > gameNameOutPos + 5)
             {
-                GUI.DrawTexture(new Rect((float)((SCREEN_WIDTH - ((Texture)gameNameTex).width >> 1) + 4 * mul), gameNamePos, (float)((Texture)gameNameTex).width, (float)((Texture)gameNameTex).height), (Texture)gameNameTex);
+                GUI.DrawTexture(new Rect((SCREEN_WIDTH - gameNameTex.width >> 1) + 4 * mul, gameNamePos, gameNameTex.width, gameNameTex.height), gameNameTex);
             }
         }
         // Set by "Start Game". It replaces the whole menu with the label while the game scene
         // loads.
         if (loading == true)
         {
-            GUI.Label(new Rect((float)(SCREEN_WIDTH - 200 * mul >> 1), (float)(362 * mul), (float)(200 * mul), (float)(30 * mul)), "Loading...", centerText1);
+            GUI.Label(new Rect(SCREEN_WIDTH - 200 * mul >> 1, 362 * mul, 200 * mul, 30 * mul), "Loading...", centerText1);
         }
         else
         {
@@ -336,12 +336,12 @@ public class mainMenu : MonoBehaviour
             // Only the box is drawn at half alpha. The alpha is reset before the label and
             // buttons.
             GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 0.5f);
-            GUI.Box(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(SCREEN_HEIGHT - 130 * mul >> 1), (float)(280 * mul), (float)(130 * mul)), string.Empty, roundRectBoxStyle);
+            GUI.Box(new Rect(SCREEN_WIDTH - 280 * mul >> 1, SCREEN_HEIGHT - 130 * mul >> 1, 280 * mul, 130 * mul), string.Empty, roundRectBoxStyle);
             GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1f);
-            GUI.Label(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(SCREEN_HEIGHT - 130 * mul >> 1), (float)(280 * mul), (float)(70 * mul)), "Love Bowling Game 3D?\nPlease rate it in the App Store!", centerText1);
-            if (GUI.Button(new Rect((float)((SCREEN_WIDTH - 280 * mul >> 1) + 10 * mul), (float)((SCREEN_HEIGHT - 130 * mul >> 1) + 75 * mul), (float)(125 * mul), (float)BUTTON_H), "Later", btnStyle))
+            GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, SCREEN_HEIGHT - 130 * mul >> 1, 280 * mul, 70 * mul), "Love Bowling Game 3D?\nPlease rate it in the App Store!", centerText1);
+            if (GUI.Button(new Rect((SCREEN_WIDTH - 280 * mul >> 1) + 10 * mul, (SCREEN_HEIGHT - 130 * mul >> 1) + 75 * mul, 125 * mul, BUTTON_H), "Later", btnStyle))
                 showRatingMessage = false;
-            if (GUI.Button(new Rect((float)((SCREEN_WIDTH - 280 * mul >> 1) + 145 * mul), (float)((SCREEN_HEIGHT - 130 * mul >> 1) + 75 * mul), (float)(125 * mul), (float)BUTTON_H), "Rate Now!", btnStyle))
+            if (GUI.Button(new Rect((SCREEN_WIDTH - 280 * mul >> 1) + 145 * mul, (SCREEN_HEIGHT - 130 * mul >> 1) + 75 * mul, 125 * mul, BUTTON_H), "Rate Now!", btnStyle))
             {
                 // Stores the version-specific flag that askForRating checks, so the prompt does
                 // not come back for this version.
@@ -352,7 +352,7 @@ public class mainMenu : MonoBehaviour
         }
         else
         {
-            if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP), (float)BUTTON_W, (float)BUTTON_H), "Single Player", btnStyle))
+            if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP, BUTTON_W, BUTTON_H), "Single Player", btnStyle))
             {
                 // Each path into player setup slides the title out. The back paths slide it in
                 // again.
@@ -361,12 +361,12 @@ public class mainMenu : MonoBehaviour
                 ballScript.playerCount = 1;
                 curScreen = CUR_SCREEN.ENTER_NAME;
             }
-            if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP * 2), (float)BUTTON_W, (float)BUTTON_H), "Pass n Play", btnStyle))
+            if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 2, BUTTON_W, BUTTON_H), "Pass n Play", btnStyle))
             {
                 nextGameNamePos = gameNameOutPos;
                 curScreen = CUR_SCREEN.MODE_SELECET;
             }
-            if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP * 3), (float)BUTTON_W, (float)BUTTON_H), "VS. CPU", btnStyle))
+            if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 3, BUTTON_W, BUTTON_H), "VS. CPU", btnStyle))
             {
                 nextGameNamePos = gameNameOutPos;
                 gameMode = GAME_MODES.VS_CPU;
@@ -375,23 +375,23 @@ public class mainMenu : MonoBehaviour
                 ballScript.playerCount = 2;
                 curScreen = CUR_SCREEN.ENTER_NAME;
             }
-            if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP * 4 + 20 * mul), (float)BUTTON_W, (float)BUTTON_H), "Settings", btnStyle))
+            if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 4 + 20 * mul, BUTTON_W, BUTTON_H), "Settings", btnStyle))
             {
                 curScreen = CUR_SCREEN.SETTINGS;
             }
-            if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP * 5 + 20 * mul), (float)BUTTON_W, (float)BUTTON_H), "High Scores", btnStyle))
+            if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 5 + 20 * mul, BUTTON_W, BUTTON_H), "High Scores", btnStyle))
             {
                 curScreen = CUR_SCREEN.HIGHSCORES;
             }
-            if (GUI.Button(new Rect(0f, (float)(SCREEN_HEIGHT - 45 * mul), (float)(45 * mul), (float)(45 * mul)), string.Empty, aboutBtnStyle))
+            if (GUI.Button(new Rect(0f, SCREEN_HEIGHT - 45 * mul, 45 * mul, 45 * mul), string.Empty, aboutBtnStyle))
             {
                 curScreen = CUR_SCREEN.ABOUT;
             }
-            if (GUI.Button(new Rect((float)(SCREEN_WIDTH - 50 * mul >> 1), (float)(SCREEN_HEIGHT - 45 * mul), (float)(50 * mul), (float)(50 * mul)), string.Empty, statsBtnStyle))
+            if (GUI.Button(new Rect(SCREEN_WIDTH - 50 * mul >> 1, SCREEN_HEIGHT - 45 * mul, 50 * mul, 50 * mul), string.Empty, statsBtnStyle))
             {
                 curScreen = CUR_SCREEN.STATS;
             }
-            if (GUI.Button(new Rect((float)(SCREEN_WIDTH - 45 * mul), (float)(SCREEN_HEIGHT - 45 * mul), (float)(45 * mul), (float)(45 * mul)), string.Empty, gmgBtnStyle))
+            if (GUI.Button(new Rect(SCREEN_WIDTH - 45 * mul, SCREEN_HEIGHT - 45 * mul, 45 * mul, 45 * mul), string.Empty, gmgBtnStyle))
             {
                 Application.OpenURL("market://search?q=weltaria");
             }
@@ -400,7 +400,7 @@ public class mainMenu : MonoBehaviour
 
     public virtual void settingsGui()
     {
-        if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP * 2), (float)BUTTON_W, (float)BUTTON_H), RuntimeServices.op_Addition("Sound FX: ", soundEnabled ? "ON" : "OFF"), btnStyle))
+        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 2, BUTTON_W, BUTTON_H), RuntimeServices.op_Addition("Sound FX: ", soundEnabled ? "ON" : "OFF"), btnStyle))
         {
             // Each change is written to PlayerPrefs at once, so loadSavedData restores it on the
             // next start.
@@ -411,7 +411,7 @@ public class mainMenu : MonoBehaviour
             PlayerPrefs.SetInt("soundEnabled", soundEnabled ? 1 : 0);
         }
         // The label shows musicVol times 25. For example, 2 shows "50%", and 0 shows "OFF".
-        if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP * 3), (float)BUTTON_W, (float)BUTTON_H), RuntimeServices.op_Addition("Music: ", (musicVol > 0) ? RuntimeServices.op_Addition((object)(musicVol * 25), "%") : "OFF"), btnStyle))
+        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 3, BUTTON_W, BUTTON_H), RuntimeServices.op_Addition("Music: ", (musicVol > 0) ? RuntimeServices.op_Addition((object)(musicVol * 25), "%") : "OFF"), btnStyle))
         {
             // Cycles 1 → 2 → 3 → 4 → 0 → 1. Volume 0 mutes the music through the volume setting
             // rather than stopping it.
@@ -425,7 +425,7 @@ public class mainMenu : MonoBehaviour
             if (musicVol > 0 && musicObj.audio.isPlaying == false)
                 musicObj.audio.Play();
         }
-        if (GUI.Button(new Rect((float)(5 * mul), (float)(SCREEN_HEIGHT - 50 * mul), (float)(50 * mul), (float)BUTTON_H), "<<", btnStyle))
+        if (GUI.Button(new Rect(5 * mul, SCREEN_HEIGHT - 50 * mul, 50 * mul, BUTTON_H), "<<", btnStyle))
         {
             curScreen = CUR_SCREEN.MAIN_MENU;
         }
@@ -433,26 +433,26 @@ public class mainMenu : MonoBehaviour
 
     public virtual void modeSelectGui()
     {
-        GUI.Label(new Rect((float)(SCREEN_WIDTH - 200 * mul >> 1), (float)(50 * mul), (float)(200 * mul), (float)(30 * mul)), "Select Players", centerText1);
-        if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP), (float)BUTTON_W, (float)BUTTON_H), "2 Players", btnStyle))
+        GUI.Label(new Rect(SCREEN_WIDTH - 200 * mul >> 1, 50 * mul, 200 * mul, 30 * mul), "Select Players", centerText1);
+        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP, BUTTON_W, BUTTON_H), "2 Players", btnStyle))
         {
             gameMode = GAME_MODES.NORMAL;
             ballScript.playerCount = 2;
             curScreen = CUR_SCREEN.ENTER_NAME;
         }
-        if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP * 2), (float)BUTTON_W, (float)BUTTON_H), "3 Players", btnStyle))
+        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 2, BUTTON_W, BUTTON_H), "3 Players", btnStyle))
         {
             gameMode = GAME_MODES.NORMAL;
             ballScript.playerCount = 3;
             curScreen = CUR_SCREEN.ENTER_NAME;
         }
-        if (GUI.Button(new Rect((float)BUTTON_X, (float)(BUTTON_Y_START + BUTTON_Y_DISP * 3), (float)BUTTON_W, (float)BUTTON_H), "4 Players", btnStyle))
+        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 3, BUTTON_W, BUTTON_H), "4 Players", btnStyle))
         {
             gameMode = GAME_MODES.NORMAL;
             ballScript.playerCount = 4;
             curScreen = CUR_SCREEN.ENTER_NAME;
         }
-        if (GUI.Button(new Rect((float)(5 * mul), (float)(SCREEN_HEIGHT - 50 * mul), (float)(50 * mul), (float)BUTTON_H), "<<", btnStyle))
+        if (GUI.Button(new Rect(5 * mul, SCREEN_HEIGHT - 50 * mul, 50 * mul, BUTTON_H), "<<", btnStyle))
         {
             nextGameNamePos = gameNameInPos;
             curScreen = CUR_SCREEN.MAIN_MENU;
@@ -465,25 +465,25 @@ public class mainMenu : MonoBehaviour
         {
             // Tapping a name clears it before the keyboard opens, so the keyboard starts empty.
             // The name is restored below if it is left empty.
-            if (GUI.Button(new Rect((float)(SCREEN_WIDTH - 260 * mul >> 1), (float)(120 * mul), (float)(260 * mul), (float)(40 * mul)), playerNamesArray[0], btnStyle))
+            if (GUI.Button(new Rect(SCREEN_WIDTH - 260 * mul >> 1, 120 * mul, 260 * mul, 40 * mul), playerNamesArray[0], btnStyle))
             {
                 curEditingName = 0;
                 playerNamesArray[curEditingName] = string.Empty;
                 keyboard = TouchScreenKeyboard.Open(playerNamesArray[0], TouchScreenKeyboardType.Default, false, false, false, true);
             }
             GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 0.5f);
-            GUI.Label(new Rect((float)(SCREEN_WIDTH - 300 * mul >> 1), (float)(300 * mul), (float)(300 * mul), (float)(30 * mul)), "Tap on the Name to Edit", centerText1);
+            GUI.Label(new Rect(SCREEN_WIDTH - 300 * mul >> 1, 300 * mul, 300 * mul, 30 * mul), "Tap on the Name to Edit", centerText1);
             GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1f);
         }
         else
         {
             // Moves the group up as the player count grows. For example, with mul = 1 and 4
             // players, y = 150 - 108 = 42.
-            GUI.BeginGroup(new Rect((float)(SCREEN_WIDTH - 260 * mul >> 1), (float)(150 * mul - ballScript.playerCount * 27 * mul), (float)(260 * mul), (float)(300 * mul)));
+            GUI.BeginGroup(new Rect(SCREEN_WIDTH - 260 * mul >> 1, 150 * mul - ballScript.playerCount * 27 * mul, 260 * mul, 300 * mul));
             i = 0;
             while (i < ballScript.playerCount)
             {
-                if (GUI.Button(new Rect(0f, (float)(i * 50 * mul), (float)(260 * mul), (float)(40 * mul)), playerNamesArray[i], btnStyle))
+                if (GUI.Button(new Rect(0f, i * 50 * mul, 260 * mul, 40 * mul), playerNamesArray[i], btnStyle))
                 {
                     curEditingName = i;
                     playerNamesArray[curEditingName] = string.Empty;
@@ -494,7 +494,7 @@ public class mainMenu : MonoBehaviour
             GUI.EndGroup();
             GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 0.5f);
             // Adds the plural "s" only when more than one name is shown.
-            GUI.Label(new Rect((float)(SCREEN_WIDTH - 300 * mul >> 1), (float)(300 * mul), (float)(300 * mul), (float)(30 * mul)), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Tap on the Name", (ballScript.playerCount <= 1) ? string.Empty : "s"), " to Edit"), centerText1);
+            GUI.Label(new Rect(SCREEN_WIDTH - 300 * mul >> 1, 300 * mul, 300 * mul, 30 * mul), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Tap on the Name", (ballScript.playerCount <= 1) ? string.Empty : "s"), " to Edit"), centerText1);
             GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1f);
         }
         // Mirrors the keyboard text into the name being edited on every GUI pass while the
@@ -529,7 +529,7 @@ public class mainMenu : MonoBehaviour
                 i++;
             }
         }
-        if (GUI.Button(new Rect((float)(SCREEN_WIDTH - 125 * mul), (float)(SCREEN_HEIGHT - 50 * mul), (float)(120 * mul), (float)BUTTON_H), "Start Game", btnStyle))
+        if (GUI.Button(new Rect(SCREEN_WIDTH - 125 * mul, SCREEN_HEIGHT - 50 * mul, 120 * mul, BUTTON_H), "Start Game", btnStyle))
         {
             // Set before the scene load, so OnGUI shows "Loading..." instead of the buttons.
             loading = true;
@@ -538,7 +538,7 @@ public class mainMenu : MonoBehaviour
             savePlayerNames();
             Application.LoadLevel("1");
         }
-        if (GUI.Button(new Rect((float)(5 * mul), (float)(SCREEN_HEIGHT - 50 * mul), (float)(50 * mul), (float)BUTTON_H), "<<", btnStyle))
+        if (GUI.Button(new Rect(5 * mul, SCREEN_HEIGHT - 50 * mul, 50 * mul, BUTTON_H), "<<", btnStyle))
         {
             if (gameMode == GAME_MODES.VS_CPU)
             {
@@ -563,19 +563,19 @@ public class mainMenu : MonoBehaviour
     /// </summary>
     public virtual void statsGui()
     {
-        GUI.Label(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(BUTTON_Y_START + BUTTON_Y_DISP), (float)(280 * mul), (float)(20 * mul)), "Total Strikes", centerText1);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP, 280 * mul, 20 * mul), "Total Strikes", centerText1);
         centerText3.alignment = TextAnchor.UpperCenter;
-        GUI.Label(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(BUTTON_Y_START + BUTTON_Y_DISP + 25 * mul), (float)(280 * mul), (float)(60 * mul)), RuntimeServices.op_Addition(string.Empty, (object)totalStrikesVal), centerText3);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 25 * mul, 280 * mul, 60 * mul), RuntimeServices.op_Addition(string.Empty, (object)totalStrikesVal), centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
-        GUI.Label(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(BUTTON_Y_START + BUTTON_Y_DISP + 100 * mul), (float)(280 * mul), (float)(20 * mul)), "Total Spares", centerText1);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 100 * mul, 280 * mul, 20 * mul), "Total Spares", centerText1);
         centerText3.alignment = TextAnchor.UpperCenter;
-        GUI.Label(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(BUTTON_Y_START + BUTTON_Y_DISP + 125 * mul), (float)(280 * mul), (float)(60 * mul)), RuntimeServices.op_Addition(string.Empty, (object)totalSparesVal), centerText3);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 125 * mul, 280 * mul, 60 * mul), RuntimeServices.op_Addition(string.Empty, (object)totalSparesVal), centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
-        GUI.Label(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(BUTTON_Y_START + BUTTON_Y_DISP + 200 * mul), (float)(280 * mul), (float)(20 * mul)), "Total Throws", centerText1);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 200 * mul, 280 * mul, 20 * mul), "Total Throws", centerText1);
         centerText3.alignment = TextAnchor.UpperCenter;
-        GUI.Label(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(BUTTON_Y_START + BUTTON_Y_DISP + 225 * mul), (float)(280 * mul), (float)(60 * mul)), RuntimeServices.op_Addition(string.Empty, (object)totalThrowsVal), centerText3);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 225 * mul, 280 * mul, 60 * mul), RuntimeServices.op_Addition(string.Empty, (object)totalThrowsVal), centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
-        if (GUI.Button(new Rect((float)(5 * mul), (float)(SCREEN_HEIGHT - 50 * mul), (float)(50 * mul), (float)BUTTON_H), "<<", btnStyle))
+        if (GUI.Button(new Rect(5 * mul, SCREEN_HEIGHT - 50 * mul, 50 * mul, BUTTON_H), "<<", btnStyle))
         {
             curScreen = CUR_SCREEN.MAIN_MENU;
         }
@@ -583,15 +583,15 @@ public class mainMenu : MonoBehaviour
 
     public virtual void highscoresGui()
     {
-        GUI.Label(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(BUTTON_Y_START + BUTTON_Y_DISP), (float)(280 * mul), (float)(25 * mul)), "Local High Scores\n (Single Player)", centerText1);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP, 280 * mul, 25 * mul), "Local High Scores\n (Single Player)", centerText1);
         // The names column is right-aligned in the left half and the scores are left-aligned in
         // the right half, so each " :" lines up with its score.
         centerText3.alignment = TextAnchor.UpperRight;
-        GUI.Label(new Rect(0f, (float)(BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul), (float)(SCREEN_WIDTH / 2), (float)(130 * mul)), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(highscoresNamesArray[0], " :"), "\n"), highscoresNamesArray[1]), " :"), "\n"), highscoresNamesArray[2]), " :"), "\n"), highscoresNamesArray[3]), " :"), "\n"), highscoresNamesArray[4]), " :"), centerText3);
+        GUI.Label(new Rect(0f, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(highscoresNamesArray[0], " :"), "\n"), highscoresNamesArray[1]), " :"), "\n"), highscoresNamesArray[2]), " :"), "\n"), highscoresNamesArray[3]), " :"), "\n"), highscoresNamesArray[4]), " :"), centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
         // A stored score of 0 means the slot is empty and is shown as "--".
-        GUI.Label(new Rect((float)(SCREEN_WIDTH / 2 + 10 * mul), (float)(BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul), (float)(SCREEN_WIDTH / 2), (float)(130 * mul)), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((highscoresArray[0] > 0) ? (object)highscoresArray[0] : "--", "\n"), (highscoresArray[1] > 0) ? (object)highscoresArray[1] : "--"), "\n"), (highscoresArray[2] > 0) ? (object)highscoresArray[2] : "--"), "\n"), (highscoresArray[3] > 0) ? (object)highscoresArray[3] : "--"), "\n"), (highscoresArray[4] > 0) ? (object)highscoresArray[4] : "--"), centerText3);
-        if (GUI.Button(new Rect((float)(5 * mul), (float)(SCREEN_HEIGHT - 50 * mul), (float)(50 * mul), (float)BUTTON_H), "<<", btnStyle))
+        GUI.Label(new Rect(SCREEN_WIDTH / 2 + 10 * mul, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((highscoresArray[0] > 0) ? (object)highscoresArray[0] : "--", "\n"), (highscoresArray[1] > 0) ? (object)highscoresArray[1] : "--"), "\n"), (highscoresArray[2] > 0) ? (object)highscoresArray[2] : "--"), "\n"), (highscoresArray[3] > 0) ? (object)highscoresArray[3] : "--"), "\n"), (highscoresArray[4] > 0) ? (object)highscoresArray[4] : "--"), centerText3);
+        if (GUI.Button(new Rect(5 * mul, SCREEN_HEIGHT - 50 * mul, 50 * mul, BUTTON_H), "<<", btnStyle))
         {
             curScreen = CUR_SCREEN.MAIN_MENU;
         }
@@ -602,30 +602,30 @@ public class mainMenu : MonoBehaviour
         // Draws the text in black, offset by 1*mul, as a drop shadow. The colour is then reset to
         // the value set in Start, since centerText1 is shared with other screens.
         centerText1.normal.textColor = Color.black;
-        GUI.Label(new Rect((float)(1 * mul), (float)(1 * mul), (float)SCREEN_WIDTH, (float)SCREEN_HEIGHT), aboutTextString, centerText1);
+        GUI.Label(new Rect(1 * mul, 1 * mul, SCREEN_WIDTH, SCREEN_HEIGHT), aboutTextString, centerText1);
         centerText1.normal.textColor = new Color(1f, 1f, 1f, 0.8f);
-        GUI.Label(new Rect(0f, 0f, (float)SCREEN_WIDTH, (float)SCREEN_HEIGHT), aboutTextString, centerText1);
+        GUI.Label(new Rect(0f, 0f, SCREEN_WIDTH, SCREEN_HEIGHT), aboutTextString, centerText1);
         // Alpha 0 makes this button invisible. It acts as a tap area over the website line at the
         // end of the about text.
         GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 0f);
-        if (GUI.Button(new Rect((float)(SCREEN_WIDTH - 280 * mul >> 1), (float)(SCREEN_HEIGHT / 2 + 75 * mul), (float)(280 * mul), (float)(50 * mul)), string.Empty))
+        if (GUI.Button(new Rect(SCREEN_WIDTH - 280 * mul >> 1, SCREEN_HEIGHT / 2 + 75 * mul, 280 * mul, 50 * mul), string.Empty))
         {
             Application.OpenURL("http://www.weltaria.example/");
         }
         GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1f);
-        if (GUI.Button(new Rect((float)(SCREEN_WIDTH - 185 * mul), (float)(SCREEN_HEIGHT - 50 * mul), (float)(180 * mul), (float)BUTTON_H), "Rate This Game", btnStyle))
+        if (GUI.Button(new Rect(SCREEN_WIDTH - 185 * mul, SCREEN_HEIGHT - 50 * mul, 180 * mul, BUTTON_H), "Rate This Game", btnStyle))
         {
             Application.OpenURL("market://details?id=com.weltaria.BowlingGame3D");
         }
-        if (GUI.Button(new Rect((float)(SCREEN_WIDTH / 2 - BUTTON_H), (float)(SCREEN_HEIGHT - 130 * mul), (float)BUTTON_H, (float)BUTTON_H), string.Empty, facebookBtnStyle))
+        if (GUI.Button(new Rect(SCREEN_WIDTH / 2 - BUTTON_H, SCREEN_HEIGHT - 130 * mul, BUTTON_H, BUTTON_H), string.Empty, facebookBtnStyle))
         {
             Application.OpenURL("http://www.facebook.com/weltaria");
         }
-        if (GUI.Button(new Rect((float)(SCREEN_WIDTH / 2), (float)(SCREEN_HEIGHT - 130 * mul), (float)BUTTON_H, (float)BUTTON_H), string.Empty, twitterBtnStyle))
+        if (GUI.Button(new Rect(SCREEN_WIDTH / 2, SCREEN_HEIGHT - 130 * mul, BUTTON_H, BUTTON_H), string.Empty, twitterBtnStyle))
         {
             Application.OpenURL("http://twitter.com/weltaria");
         }
-        if (GUI.Button(new Rect((float)(5 * mul), (float)(SCREEN_HEIGHT - 50 * mul), (float)(50 * mul), (float)BUTTON_H), "<<", btnStyle))
+        if (GUI.Button(new Rect(5 * mul, SCREEN_HEIGHT - 50 * mul, 50 * mul, BUTTON_H), "<<", btnStyle))
         {
             curScreen = CUR_SCREEN.MAIN_MENU;
         }
