@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -101,7 +99,7 @@ public class mainMenu : MonoBehaviour
         gameNameInPos = 20 * mul;
         nextGameNamePos = gameNameInPos;
         version = "1.0.1";
-        aboutTextString = RuntimeServices.op_Addition(version, "\n\n");
+        aboutTextString = version + "\n\n";
     }
 
     public virtual void Start()
@@ -124,7 +122,7 @@ public class mainMenu : MonoBehaviour
         BUTTON_X = SCREEN_WIDTH - BUTTON_W >> 1;
         BUTTON_Y_DISP = 50 * mul;
         BUTTON_Y_START = SCREEN_HEIGHT / 2 - 140 * mul;
-        gameNameTex = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "gameName"));
+        gameNameTex = (Texture2D)Resources.Load(resourcePrefix + "gameName");
         // Sets the title's start position fully above the top edge, with a 30-pixel margin. The
         // title slides down from there to gameNameInPos.
         gameNameOutPos = -gameNameTex.height - 30;
@@ -133,26 +131,26 @@ public class mainMenu : MonoBehaviour
         // per-instance button styles after them are reloaded on every Start.
         if (bgTex == null)
         {
-            bgTex = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "bg"));
+            bgTex = (Texture2D)Resources.Load(resourcePrefix + "bg");
         }
         if (!font1)
         {
-            font1 = (Font)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "fonts/DINPro-Bold-1"));
+            font1 = (Font)Resources.Load(resourcePrefix + "fonts/DINPro-Bold-1");
         }
         if (!font2)
         {
-            font2 = (Font)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "fonts/DINPro-Bold-2"));
+            font2 = (Font)Resources.Load(resourcePrefix + "fonts/DINPro-Bold-2");
         }
         if (!font3)
         {
-            font3 = (Font)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "fonts/DINPro-Bold-3"));
+            font3 = (Font)Resources.Load(resourcePrefix + "fonts/DINPro-Bold-3");
         }
         if (btnStyle == null)
         {
             btnStyle = new GUIStyle();
             btnStyle.font = font1;
-            btnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "button_n"));
-            btnStyle.active.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "button_h"));
+            btnStyle.normal.background = (Texture2D)Resources.Load(resourcePrefix + "button_n");
+            btnStyle.active.background = (Texture2D)Resources.Load(resourcePrefix + "button_h");
             btnStyle.normal.textColor = new Color(1f, 1f, 1f, 0.7f);
             btnStyle.active.textColor = new Color(1f, 1f, 1f, 0.7f);
             btnStyle.alignment = TextAnchor.MiddleCenter;
@@ -191,16 +189,16 @@ public class mainMenu : MonoBehaviour
         if (roundRectBoxStyle == null)
         {
             roundRectBoxStyle = new GUIStyle();
-            roundRectBoxStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "roundRectBox"));
+            roundRectBoxStyle.normal.background = (Texture2D)Resources.Load(resourcePrefix + "roundRectBox");
             // This border is not multiplied by mul, unlike the other style borders.
             roundRectBoxStyle.border.left = roundRectBoxStyle.border.right = roundRectBoxStyle.border.top = roundRectBoxStyle.border.bottom = 10;
         }
-        aboutBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "aboutBtn"));
-        settingsBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "settingsBtn"));
-        gmgBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "gmgBtn"));
-        statsBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "statsBtn"));
-        facebookBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "facebookBtn"));
-        twitterBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(resourcePrefix, "twitterBtn"));
+        aboutBtnStyle.normal.background = (Texture2D)Resources.Load(resourcePrefix + "aboutBtn");
+        settingsBtnStyle.normal.background = (Texture2D)Resources.Load(resourcePrefix + "settingsBtn");
+        gmgBtnStyle.normal.background = (Texture2D)Resources.Load(resourcePrefix + "gmgBtn");
+        statsBtnStyle.normal.background = (Texture2D)Resources.Load(resourcePrefix + "statsBtn");
+        facebookBtnStyle.normal.background = (Texture2D)Resources.Load(resourcePrefix + "facebookBtn");
+        twitterBtnStyle.normal.background = (Texture2D)Resources.Load(resourcePrefix + "twitterBtn");
         // Must run before the music setup, which depends on musicVol loaded here.
         loadSavedData();
         musicObj = GameObject.Find("music");
@@ -225,7 +223,7 @@ public class mainMenu : MonoBehaviour
     /// </summary>
     public virtual void askForRating()
     {
-        if (PlayerPrefs.HasKey("firstStartDone") == true && PlayerPrefs.HasKey(RuntimeServices.op_Addition("userRated", version)) == false && UnityEngine.Random.Range(0, 20) == 10)
+        if (PlayerPrefs.HasKey("firstStartDone") == true && PlayerPrefs.HasKey("userRated" + version) == false && UnityEngine.Random.Range(0, 20) == 10)
             showRatingMessage = true;
     }
 
@@ -345,7 +343,7 @@ public class mainMenu : MonoBehaviour
             {
                 // Stores the version-specific flag that askForRating checks, so the prompt does
                 // not come back for this version.
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("userRated", version), 1);
+                PlayerPrefs.SetInt("userRated" + version, 1);
                 Application.OpenURL("market://details?id=com.weltaria.BowlingGame3D");
                 showRatingMessage = false;
             }
@@ -400,7 +398,7 @@ public class mainMenu : MonoBehaviour
 
     public virtual void settingsGui()
     {
-        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 2, BUTTON_W, BUTTON_H), RuntimeServices.op_Addition("Sound FX: ", soundEnabled ? "ON" : "OFF"), btnStyle))
+        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 2, BUTTON_W, BUTTON_H), "Sound FX: " + (soundEnabled ? "ON" : "OFF"), btnStyle))
         {
             // Each change is written to PlayerPrefs at once, so loadSavedData restores it on the
             // next start.
@@ -411,7 +409,7 @@ public class mainMenu : MonoBehaviour
             PlayerPrefs.SetInt("soundEnabled", soundEnabled ? 1 : 0);
         }
         // The label shows musicVol times 25. For example, 2 shows "50%", and 0 shows "OFF".
-        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 3, BUTTON_W, BUTTON_H), RuntimeServices.op_Addition("Music: ", (musicVol > 0) ? RuntimeServices.op_Addition((object)(musicVol * 25), "%") : "OFF"), btnStyle))
+        if (GUI.Button(new Rect(BUTTON_X, BUTTON_Y_START + BUTTON_Y_DISP * 3, BUTTON_W, BUTTON_H), "Music: " + ((musicVol > 0) ? musicVol * 25 + "%" : "OFF"), btnStyle))
         {
             // Cycles 1 → 2 → 3 → 4 → 0 → 1. Volume 0 mutes the music through the volume setting
             // rather than stopping it.
@@ -494,7 +492,7 @@ public class mainMenu : MonoBehaviour
             GUI.EndGroup();
             GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 0.5f);
             // Adds the plural "s" only when more than one name is shown.
-            GUI.Label(new Rect(SCREEN_WIDTH - 300 * mul >> 1, 300 * mul, 300 * mul, 30 * mul), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Tap on the Name", (ballScript.playerCount <= 1) ? string.Empty : "s"), " to Edit"), centerText1);
+            GUI.Label(new Rect(SCREEN_WIDTH - 300 * mul >> 1, 300 * mul, 300 * mul, 30 * mul), "Tap on the Name" + ((ballScript.playerCount <= 1) ? string.Empty : "s") + " to Edit", centerText1);
             GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1f);
         }
         // Mirrors the keyboard text into the name being edited on every GUI pass while the
@@ -508,7 +506,7 @@ public class mainMenu : MonoBehaviour
                 i = 0;
                 while (i < 10)
                 {
-                    tempStr = RuntimeServices.op_Addition(tempStr, (object)keyboard.text[i]);
+                    tempStr = tempStr + keyboard.text[i];
                     i++;
                 }
                 keyboard.text = tempStr;
@@ -524,7 +522,7 @@ public class mainMenu : MonoBehaviour
             {
                 if (playerNamesArray[i] == string.Empty)
                 {
-                    playerNamesArray[i] = RuntimeServices.op_Addition("Player ", (object)(i + 1));
+                    playerNamesArray[i] = "Player " + (i + 1);
                 }
                 i++;
             }
@@ -565,15 +563,15 @@ public class mainMenu : MonoBehaviour
     {
         GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP, 280 * mul, 20 * mul), "Total Strikes", centerText1);
         centerText3.alignment = TextAnchor.UpperCenter;
-        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 25 * mul, 280 * mul, 60 * mul), RuntimeServices.op_Addition(string.Empty, (object)totalStrikesVal), centerText3);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 25 * mul, 280 * mul, 60 * mul), string.Empty + totalStrikesVal, centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
         GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 100 * mul, 280 * mul, 20 * mul), "Total Spares", centerText1);
         centerText3.alignment = TextAnchor.UpperCenter;
-        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 125 * mul, 280 * mul, 60 * mul), RuntimeServices.op_Addition(string.Empty, (object)totalSparesVal), centerText3);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 125 * mul, 280 * mul, 60 * mul), string.Empty + totalSparesVal, centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
         GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 200 * mul, 280 * mul, 20 * mul), "Total Throws", centerText1);
         centerText3.alignment = TextAnchor.UpperCenter;
-        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 225 * mul, 280 * mul, 60 * mul), RuntimeServices.op_Addition(string.Empty, (object)totalThrowsVal), centerText3);
+        GUI.Label(new Rect(SCREEN_WIDTH - 280 * mul >> 1, BUTTON_Y_START + BUTTON_Y_DISP + 225 * mul, 280 * mul, 60 * mul), string.Empty + totalThrowsVal, centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
         if (GUI.Button(new Rect(5 * mul, SCREEN_HEIGHT - 50 * mul, 50 * mul, BUTTON_H), "<<", btnStyle))
         {
@@ -587,10 +585,10 @@ public class mainMenu : MonoBehaviour
         // The names column is right-aligned in the left half and the scores are left-aligned in
         // the right half, so each " :" lines up with its score.
         centerText3.alignment = TextAnchor.UpperRight;
-        GUI.Label(new Rect(0f, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(highscoresNamesArray[0], " :"), "\n"), highscoresNamesArray[1]), " :"), "\n"), highscoresNamesArray[2]), " :"), "\n"), highscoresNamesArray[3]), " :"), "\n"), highscoresNamesArray[4]), " :"), centerText3);
+        GUI.Label(new Rect(0f, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), highscoresNamesArray[0] + " :" + "\n" + highscoresNamesArray[1] + " :" + "\n" + highscoresNamesArray[2] + " :" + "\n" + highscoresNamesArray[3] + " :" + "\n" + highscoresNamesArray[4] + " :", centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
         // A stored score of 0 means the slot is empty and is shown as "--".
-        GUI.Label(new Rect(SCREEN_WIDTH / 2 + 10 * mul, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((highscoresArray[0] > 0) ? (object)highscoresArray[0] : "--", "\n"), (highscoresArray[1] > 0) ? (object)highscoresArray[1] : "--"), "\n"), (highscoresArray[2] > 0) ? (object)highscoresArray[2] : "--"), "\n"), (highscoresArray[3] > 0) ? (object)highscoresArray[3] : "--"), "\n"), (highscoresArray[4] > 0) ? (object)highscoresArray[4] : "--"), centerText3);
+        GUI.Label(new Rect(SCREEN_WIDTH / 2 + 10 * mul, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), ((highscoresArray[0] > 0) ? (object)highscoresArray[0] : "--") + "\n" + ((highscoresArray[1] > 0) ? (object)highscoresArray[1] : "--") + "\n" + ((highscoresArray[2] > 0) ? (object)highscoresArray[2] : "--") + "\n" + ((highscoresArray[3] > 0) ? (object)highscoresArray[3] : "--") + "\n" + ((highscoresArray[4] > 0) ? (object)highscoresArray[4] : "--"), centerText3);
         if (GUI.Button(new Rect(5 * mul, SCREEN_HEIGHT - 50 * mul, 50 * mul, BUTTON_H), "<<", btnStyle))
         {
             curScreen = CUR_SCREEN.MAIN_MENU;
@@ -662,8 +660,8 @@ public class mainMenu : MonoBehaviour
         i = 0;
         while (i < 5)
         {
-            highscoresNamesArray[i] = PlayerPrefs.GetString(RuntimeServices.op_Addition("highscoresName", (object)i), "Player");
-            highscoresArray[i] = PlayerPrefs.GetInt(RuntimeServices.op_Addition("highscoresVal", (object)i), 0);
+            highscoresNamesArray[i] = PlayerPrefs.GetString("highscoresName" + i, "Player");
+            highscoresArray[i] = PlayerPrefs.GetInt("highscoresVal" + i, 0);
             i++;
         }
     }
@@ -674,7 +672,7 @@ public class mainMenu : MonoBehaviour
     /// </summary>
     public virtual void Main()
     {
-        aboutTextString = RuntimeServices.op_Addition(aboutTextString, "Copyright © WeltaRia\n\nDeveloped by WeltaRia\nAlex Rowan\nJamie Rowan\n\n");
-        aboutTextString = RuntimeServices.op_Addition(aboutTextString, "Go to WeltaRia Website »");
+        aboutTextString = aboutTextString + "Copyright © WeltaRia\n\nDeveloped by WeltaRia\nAlex Rowan\nJamie Rowan\n\n";
+        aboutTextString = aboutTextString + "Go to WeltaRia Website »";
     }
 }
