@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Array = System.Array;
 
 /// <summary>
 /// The menu screens a player can move between.

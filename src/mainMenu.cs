@@ -1,7 +1,5 @@
 using System;
-using System.Text;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class mainMenu : MonoBehaviour
