@@ -96,7 +96,6 @@ public class mainMenu : MonoBehaviour
         curScreen = CUR_SCREEN.MAIN_MENU;
         gameNameInPos = 20 * mul;
         nextGameNamePos = gameNameInPos;
-        version = "1.0.1";
         aboutTextString = version + "\n\n";
     }
 

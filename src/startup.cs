@@ -22,8 +22,4 @@ public class startup : MonoBehaviour
 		UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("music"));
 		Application.LoadLevel("mainMenu");
 	}
-
-	public virtual void Main()
-	{
-	}
 }
