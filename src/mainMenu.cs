@@ -503,7 +503,7 @@ public class mainMenu : MonoBehaviour
                 i = 0;
                 while (i < 10)
                 {
-                    tempStr = tempStr + keyboard.text[i];
+                    tempStr += keyboard.text[i];
                     i++;
                 }
                 keyboard.text = tempStr;
@@ -582,7 +582,7 @@ public class mainMenu : MonoBehaviour
         // The names column is right-aligned in the left half and the scores are left-aligned in
         // the right half, so each " :" lines up with its score.
         centerText3.alignment = TextAnchor.UpperRight;
-        GUI.Label(new Rect(0f, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), highscoresNamesArray[0] + " :" + "\n" + highscoresNamesArray[1] + " :" + "\n" + highscoresNamesArray[2] + " :" + "\n" + highscoresNamesArray[3] + " :" + "\n" + highscoresNamesArray[4] + " :", centerText3);
+        GUI.Label(new Rect(0f, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), highscoresNamesArray[0] + " :\n" + highscoresNamesArray[1] + " :\n" + highscoresNamesArray[2] + " :\n" + highscoresNamesArray[3] + " :\n" + highscoresNamesArray[4] + " :", centerText3);
         centerText3.alignment = TextAnchor.UpperLeft;
         // A stored score of 0 means the slot is empty and is shown as "--".
         GUI.Label(new Rect(SCREEN_WIDTH / 2 + 10 * mul, BUTTON_Y_START + BUTTON_Y_DISP + 60 * mul, SCREEN_WIDTH / 2, 130 * mul), ((highscoresArray[0] > 0) ? (object)highscoresArray[0] : "--") + "\n" + ((highscoresArray[1] > 0) ? (object)highscoresArray[1] : "--") + "\n" + ((highscoresArray[2] > 0) ? (object)highscoresArray[2] : "--") + "\n" + ((highscoresArray[3] > 0) ? (object)highscoresArray[3] : "--") + "\n" + ((highscoresArray[4] > 0) ? (object)highscoresArray[4] : "--"), centerText3);
@@ -669,7 +669,7 @@ public class mainMenu : MonoBehaviour
     /// </summary>
     public virtual void Main()
     {
-        aboutTextString = aboutTextString + "Copyright © WeltaRia\n\nDeveloped by WeltaRia\nAlex Rowan\nJamie Rowan\n\n";
-        aboutTextString = aboutTextString + "Go to WeltaRia Website »";
+        aboutTextString += "Copyright © WeltaRia\n\nDeveloped by WeltaRia\nAlex Rowan\nJamie Rowan\n\n";
+        aboutTextString += "Go to WeltaRia Website »";
     }
 }
